@@ -1,0 +1,6 @@
+namespace Domain.Features.Agents;
+
+public sealed class Agent
+{
+    public int Id { get; init; }
+}

@@ -1,0 +1,6 @@
+namespace Domain.Features.Agents;
+
+public interface IAgentRepository
+{
+    ValueTask<List<Agent>> GetAllAsync(CancellationToken cancellationToken);
+}

@@ -1,0 +1,9 @@
+namespace Domain.Features.ExchangeRates;
+
+public interface IExchangeRateRepository
+{
+    ValueTask<List<ExchangeRate>> GetAllAsync(CancellationToken cancellationToken);
+    ValueTask AddAsync(ExchangeRate exchangeRate, CancellationToken cancellationToken);
+    ValueTask UpdateAsync(ExchangeRate exchangeRate, CancellationToken cancellationToken);
+    ValueTask<ExchangeRate> GetCurrentAsync(CancellationToken cancellationToken);
+}

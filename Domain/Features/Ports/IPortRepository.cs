@@ -1,0 +1,6 @@
+namespace Domain.Features.Ports;
+
+public interface IPortRepository
+{
+    ValueTask<List<Port>> GetAllAsync(CancellationToken cancellationToken);
+}

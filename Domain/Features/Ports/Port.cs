@@ -1,0 +1,6 @@
+namespace Domain.Features.Ports;
+
+public sealed class Port
+{
+    public int Id { get; init; }
+}
