@@ -1,5 +1,7 @@
 using Application.Common.Abstractions.Data;
 
+using Domain.Common.Abstractions;
+using Domain.Common.Errors;
 using Domain.Features.ExchangeRates;
 using Domain.Features.Settings;
 
@@ -29,10 +31,12 @@ public sealed class RateTests : DatabaseTest
         Assert.Equal(1.5m, (await Scope<IExchangeRateRepository, ExchangeRate>(repository => repository.GetCurrentAsync(default))).Rate);
 
         ExchangeRate older = (await Scope<IExchangeRateRepository, List<ExchangeRate>>(repository => repository.GetAllAsync(default))).Single(x => x.Rate == 1.4m);
-        await Scope<IExchangeRateRepository>(repository => repository.UpdateAsync(new ExchangeRate(new DateTime(2026, 12, 2), 1.6m) { Id = older.Id }, default));
+        Assert.True((await Scope<IExchangeRateRepository, Result>(repository => repository.UpdateAsync(new ExchangeRate(new DateTime(2026, 12, 2), 1.6m) { Id = older.Id }, default))).IsSuccess);
 
         ExchangeRate current = await Scope<IExchangeRateRepository, ExchangeRate>(repository => repository.GetCurrentAsync(default));
         Assert.Equal((older.Id, new DateTime(2026, 12, 2), 1.6m), (current.Id, current.ValueDate, current.Rate));
+        Result unknown = await Scope<IExchangeRateRepository, Result>(repository => repository.UpdateAsync(new ExchangeRate(new DateTime(2026, 12, 3), 1.7m) { Id = older.Id + 1 }, default));
+        Assert.Equal(ExchangeRateErrors.NotFound, unknown.Error);
         Assert.Equal(2, (await Scope<IExchangeRateRepository, List<ExchangeRate>>(repository => repository.GetAllAsync(default))).Count);
     }
 }

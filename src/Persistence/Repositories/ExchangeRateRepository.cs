@@ -1,5 +1,7 @@
 using Application.Common.Abstractions.Data;
 
+using Domain.Common.Abstractions;
+using Domain.Common.Errors;
 using Domain.Features.ExchangeRates;
 
 using Microsoft.EntityFrameworkCore;
@@ -29,15 +31,23 @@ internal sealed class ExchangeRateRepository : IExchangeRateRepository
         await _unitOfWork.ExchangeRates.AddAsync(exchangeRate, cancellationToken);
     }
 
-    public async ValueTask UpdateAsync(ExchangeRate exchangeRate, CancellationToken cancellationToken)
+    public async ValueTask<Result> UpdateAsync(ExchangeRate exchangeRate, CancellationToken cancellationToken)
     {
         // FindAsync returns an entity already tracked in this context before querying the
-        // database, so the change applies to that instance.
+        // database, so the change applies to that instance; null when no row has this Id.
         ExchangeRate exchangeRateToUpdate = await _unitOfWork.ExchangeRates.FindAsync([exchangeRate.Id], cancellationToken);
+
+        if (exchangeRateToUpdate is null)
+        {
+            return ExchangeRateErrors.NotFound;
+        }
+
         // Only ValueDate and Rate are copied from the argument; other fields keep their stored
         // values.
         exchangeRateToUpdate.UpdateWith(exchangeRate.ValueDate, exchangeRate.Rate);
         _unitOfWork.ExchangeRates.Update(exchangeRateToUpdate);
+
+        return Result.Success();
     }
 
     /// <summary>
