@@ -14,7 +14,6 @@ using Infrastructure.Persistence;
 using Infrastructure.Persistence.Configurations;
 using Infrastructure.Persistence.Repositories;
 
-using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 
 namespace Infrastructure;
@@ -32,7 +31,7 @@ public static class DependencyInjection
         _ = services.ConfigureOptions<DatabaseOptionsSetup>();
         // No options callback is passed, because CabotageDbContext sets the provider itself in
         // OnConfiguring. Options are scoped to match the context.
-        _ = services.AddDbContext<CabotageDbContext>((Action<DbContextOptionsBuilder>?)null, contextLifetime: ServiceLifetime.Scoped, optionsLifetime: ServiceLifetime.Scoped);
+        _ = services.AddDbContext<CabotageDbContext>(contextLifetime: ServiceLifetime.Scoped, optionsLifetime: ServiceLifetime.Scoped);
         // Repositories depend on IUnitOfWork, so within one scope they all share the instance
         // resolved here. Resolving CabotageDbContext directly creates a separate instance.
         _ = services.AddScoped<Application.Common.Abstractions.Data.IUnitOfWork, CabotageDbContext>();
