@@ -62,13 +62,13 @@ public class CabotageDbContext : DbContext, IUnitOfWork
         // itself.
         string connectionString = _configuration.GetConnectionString(DatabaseOptions.ConnectionString);
 
-        _ = optionsBuilder.UseSqlServer(connectionString, sqlServerOptionsAction: sqlServerOptionsAction =>
+        _ = optionsBuilder.UseSqlServer(connectionString, sqlServerOptionsAction: sqlServerOptionsBuilder =>
         {
             // Retries transient SQL Server failures up to MaxRetryPolicy times before the error
             // surfaces.
-            _ = sqlServerOptionsAction.EnableRetryOnFailure(_databaseOptions.MaxRetryPolicy);
+            _ = sqlServerOptionsBuilder.EnableRetryOnFailure(_databaseOptions.MaxRetryPolicy);
             // Timeout per command, in seconds.
-            _ = sqlServerOptionsAction.CommandTimeout(_databaseOptions.CommandTimeout);
+            _ = sqlServerOptionsBuilder.CommandTimeout(_databaseOptions.CommandTimeout);
         });
 
         _ = optionsBuilder.EnableDetailedErrors(_databaseOptions.EnableDetailedError);
